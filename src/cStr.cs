@@ -28,7 +28,7 @@ namespace CardReader
 		public static void Init(string appPath)
 		{
 			// 載入當地選定時區語系
-			LanguageFile = appPath + "\\" + System.Globalization.CultureInfo.InstalledUICulture.Name + ".xml";
+			LanguageFile = appPath + Path.DirectorySeparatorChar + System.Globalization.CultureInfo.InstalledUICulture.Name + ".xml";
 			LanguageIndex = System.Globalization.CultureInfo.InstalledUICulture.LCID;
 			hasLFile = true;
 
@@ -47,7 +47,7 @@ namespace CardReader
 		public static void Init(string appPath,string FileName)
 		{
 			// 載入指定語系檔案
-			LanguageFile = appPath + "\\" + FileName;
+			LanguageFile = appPath + Path.DirectorySeparatorChar + FileName;
 			// LanguageIndex still follows the installed UI culture, not the named file.
 			LanguageIndex = System.Globalization.CultureInfo.InstalledUICulture.LCID;
 			hasLFile = true;
