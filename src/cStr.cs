@@ -112,7 +112,8 @@ namespace CardReader
 		public static string ParamStr(string str,params string[] args)
 		{
 			string returnStr=str;
-			for(int i =0; i<args.Length; i++)
+			// 由最後一個參數往前替換, 以免 "#1" 先替換掉 "#10" 的開頭
+			for(int i =args.Length-1; i>=0; i--)
 			{
 				// Placeholders start at one, so args[0] fills "#1".
 				returnStr=returnStr.Replace("#"+(i+1),args[i]);

@@ -70,6 +70,7 @@ namespace CardReader.Tests
 		public void ParamStrFillsNumberedPlaceholders()
 		{
 			Assert.Equal("b then a", cStr.ParamStr("#2 then #1", "a", "b"));
+			Assert.Equal("a j", cStr.ParamStr("#1 #10", "a", "b", "c", "d", "e", "f", "g", "h", "i", "j"));
 		}
 
 		[Fact]
