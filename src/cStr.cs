@@ -170,8 +170,7 @@ namespace CardReader
 			if(!File.Exists(sFile))
 			{
 				// Unlike Init, a missing file here throws instead of yielding empty text.
-				Exception x = new Exception("File " + sFile + " is nod found");
-				throw x;
+				throw new Exception("File " + sFile + " is nod found");
 			}
 
 			// Load XML File
