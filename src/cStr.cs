@@ -205,9 +205,7 @@ namespace CardReader
 		public static double ToDouble(string s, double Defautl)
 		{
 			double d = 0;
-			bool ret = false;
-			ret = System.Double.TryParse(s, System.Globalization.NumberStyles.Number, null, out d);
-			if (ret == true)
+			if (System.Double.TryParse(s, System.Globalization.NumberStyles.Number, null, out d))
 				return d;
 			else 
 				return Defautl;
